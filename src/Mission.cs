@@ -1,0 +1,16 @@
+/// <summary>
+/// A level's mission; MissionAI turns it into the number of enemies to destroy.
+/// </summary>
+public enum Mission
+{
+    Mission1,
+    Mission2,
+    Mission3,
+    Mission4,
+    Mission5,
+    Mission6,
+    Mission7,
+    Mission8,
+    Mission9,
+    Mission10
+}
