@@ -92,6 +92,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             return (T)Attach(new T());
@@ -187,7 +192,8 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component
+    /// <summary>Enumerates its children.</summary>
+    public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
@@ -226,6 +232,11 @@ namespace UnityEngine
 
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.ToList().GetEnumerator();
+        }
 
         public void Rotate(Vector3 eulers, Space relativeTo)
         {

@@ -3,6 +3,7 @@
 // this project; not Unity's code.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -34,6 +35,11 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
         /// <summary>Numbered in the order the scenes are first loaded.</summary>
         public int buildIndex { get; internal set; }
+
+        public GameObject[] GetRootGameObjects()
+        {
+            return Engine.objects.Where(go => go.transform.parent == null).ToArray();
+        }
     }
 
     public static class SceneManager
