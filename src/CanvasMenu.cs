@@ -57,6 +57,7 @@ public class CanvasMenu : MonoBehaviour
 
 	public void BackFromHelp()
 	{
+        audiosource.PlayOneShot(buttonSound);
 		helpScreen.SetActive (false);
 		mainMenu.SetActive (true);
 	}
