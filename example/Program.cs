@@ -56,9 +56,10 @@ public static class Program
                 break;
             case "drive":
                 GameObject car = Named(words[1]);
-                car.GetComponent<Rigidbody>().velocity = car.transform.rotation * new Vector3(0f, 0f, Number(words[2]));
-                car.GetComponent<RCC_CarControllerV3>().speed = Number(words[2]);
-                car.GetComponent<RCC_CarControllerV3>().steerInput = Number(words[3]);
+                RCC_CarControllerV3 controller = car.GetComponent<RCC_CarControllerV3>();
+                controller.speed = Number(words[2]);
+                controller.steerInput = Number(words[3]);
+                car.GetComponent<Rigidbody>().velocity = car.transform.rotation * new Vector3(0f, 0f, controller.speed);
                 break;
             case "toggle":
                 Named(words[1]).GetComponent<Toggle>().isOn = words[2] == "on";
@@ -88,9 +89,14 @@ public static class Program
         return objects.Where(go => go.activeSelf);
     }
 
+    static IEnumerable<GameObject> ActiveChildren(GameObject go)
+    {
+        return Active(go.transform.Cast<Transform>().Select(child => child.gameObject));
+    }
+
     static IEnumerable<GameObject> Tree(GameObject go)
     {
-        return new[] { go }.Concat(Active(go.transform.Cast<Transform>().Select(child => child.gameObject)).SelectMany(Tree));
+        return new[] { go }.Concat(ActiveChildren(go).SelectMany(Tree));
     }
 
     /// <summary>Calls the method on the first active behaviour that has it, as a tapped button would.</summary>
@@ -133,8 +139,7 @@ public static class Program
         if (button != null && !button.enabled)
             line += " disabled";
         Console.WriteLine(line);
-        foreach (Transform child in go.transform)
-            if (child.gameObject.activeSelf)
-                Look(child.gameObject, indent + "  ");
+        foreach (GameObject child in ActiveChildren(go))
+            Look(child, indent + "  ");
     }
 }
