@@ -164,10 +164,6 @@ public static class Scenes
         player.explosionSound = explosionSound;
         player.explodParticles = explosion;
         player.destroyedBody = wreck;
-        HitPart hitPart = Make<HitPart>("PlayerHitPart", car);
-        hitPart.isSelfPlayer = true;
-        hitPart.gameObject.AddComponent<Collider>();
-
         FiringSystem gun = Make<FiringSystem>("Gun", car);
         gun.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
         gun.bulletPref = bullet;
@@ -224,6 +220,10 @@ public static class Scenes
                 Make("EnemyHitPart" + number, enemy.gameObject, true, "HitPartEnemy").AddComponent<HitPart>().gameObject.AddComponent<Collider>();
             }
         }
+        // Made after the enemies' hit parts, so a search for any hit part finds an enemy's first.
+        HitPart hitPart = Make<HitPart>("PlayerHitPart", car);
+        hitPart.isSelfPlayer = true;
+        hitPart.gameObject.AddComponent<Collider>();
 
         GameObject ground = Make("Terrain", null, true, "Terrain");
         ground.AddComponent<Collider>();

@@ -33,6 +33,7 @@ public class GameManager : MonoBehaviour
     private int count;
     private float zAxis;
     private bool isPuased;
+    private HitPart playerHitPart;
     void Awake()
     {
         // Done in Awake so the level's enemies are active before Start runs, because
@@ -122,8 +123,12 @@ public class GameManager : MonoBehaviour
         if (isOver)
             return;
         
-        // The score is replaced by scoreToAdd, not added to it.
-        Preferences.Instance.Score = FindObjectOfType<HitPart>().scoreToAdd;
+        // The score is replaced by the player's scoreToAdd, not added to it. Enemy hit parts keep
+        // their own scoreToAdd, so the player's one is picked out.
+        foreach (HitPart hitPart in FindObjectsOfType<HitPart>())
+            if (hitPart.isSelfPlayer)
+                playerHitPart = hitPart;
+        Preferences.Instance.Score = playerHitPart.scoreToAdd;
         // Level 10 is the last one, so the next button is hidden and the other two are re-centred.
         if (Preferences.Instance.Level == 10)
         {
@@ -149,7 +154,7 @@ public class GameManager : MonoBehaviour
         ZalrefenSdk.Instance.ShowSequence(2);
         ZalrefenSdk.Instance.ShowBanner();
 		ZalrefenSdk.Instance.LogEvent("player score","Total Score : Score :"+Preferences.Instance.Score,"total",Preferences.Instance.Score);
-		ZalrefenSdk.Instance.LogEvent("Score addition","Added Score : Score :"+FindObjectOfType<HitPart>().scoreToAdd,"New score",FindObjectOfType<HitPart>().scoreToAdd);
+		ZalrefenSdk.Instance.LogEvent("Score addition","Added Score : Score :"+playerHitPart.scoreToAdd,"New score",playerHitPart.scoreToAdd);
 	}
 
     public void BtnNext()

@@ -29,12 +29,11 @@ public class PlayerSelection : MonoBehaviour
         {
             carPrice.SetActive(false);
         }
-        // Switches the menu's AudioSource off and this object's on, yet clicks still play through
-        // the menu's source fetched below.
+        // Switches the menu's AudioSource off and this object's on; clicks play through this one.
         FindObjectOfType<CanvasMenu>().GetComponent<AudioSource>().enabled = false;
         FindObjectOfType<PlayerSelection>().GetComponent<AudioSource>().enabled = true;
         scoreText.text = Preferences.Instance.Score.ToString();
-        audioSource = FindObjectOfType<CanvasMenu>().GetComponent<AudioSource>();
+        audioSource = FindObjectOfType<PlayerSelection>().GetComponent<AudioSource>();
     }
 
 	public void BtnNext()

@@ -27,11 +27,11 @@ public class TerrainSurface : MonoBehaviour {
         }
 
         // The coordinates for the current texture under the player character are set.
-        int mapX = (int)(((worldPos.x - terrainPos.x) / terrainData.size.x) * terrainData.alphamapWidth);
+        int mapX = Mathf.Clamp((int)(((worldPos.x - terrainPos.x) / terrainData.size.x) * terrainData.alphamapWidth), 0, terrainData.alphamapWidth - 1);
         // Offsets are scaled from world units to alphamap cells; e.g. a 1000-unit terrain with a
-        // 512-wide alphamap puts x = 500 at cell 256. Positions off the terrain give cells outside
-        // the alphamap range.
-        int mapZ = (int)(((worldPos.z - terrainPos.z) / terrainData.size.z) * terrainData.alphamapHeight);
+        // 512-wide alphamap puts x = 500 at cell 256. Positions off the terrain take the nearest
+        // edge cell.
+        int mapZ = Mathf.Clamp((int)(((worldPos.z - terrainPos.z) / terrainData.size.z) * terrainData.alphamapHeight), 0, terrainData.alphamapHeight - 1);
 
         // The system gets the textures (sand and so on) from the position on the map that correspond to the players world position.
         float[,,] alphaMatrix = terrainData.GetAlphamaps(mapX, mapZ, 1, 1); // Sample the alphamaps at this location (1 x 1 area)

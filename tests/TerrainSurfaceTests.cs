@@ -32,6 +32,7 @@ public class TerrainSurfaceTests
     {
         Assert.Equal(new[] { 0.25f, 0.75f }, TerrainSurface.GetTextureMix(new Vector3(725f, 0f, 575f)));
         Assert.Equal(new[] { 1f, 0f }, TerrainSurface.GetTextureMix(new Vector3(725f, 0f, 200f)));
+        Assert.Equal(new[] { 0.5f, 0.5f }, TerrainSurface.GetTextureMix(new Vector3(-300f, 0f, 1300f)));
 
         terrainObject.SetActive(false);
         Assert.Null(TerrainSurface.GetTextureMix(new Vector3(725f, 0f, 575f)));

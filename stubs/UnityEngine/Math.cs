@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's value types (Vector2, Vector3, Quaternion, Color, Space) and
+// Stand-in for the Unity engine's value types (Vector2, Vector3, Quaternion, Color, Space), Mathf and
 // HeaderAttribute. Written for this project from what its scripts call; not Unity's code.
 using System;
 
@@ -120,6 +120,14 @@ namespace UnityEngine
         }
 
         public static Color black { get { return new Color(0f, 0f, 0f); } }
+    }
+
+    public static class Mathf
+    {
+        public static int Clamp(int value, int min, int max)
+        {
+            return value < min ? min : value > max ? max : value;
+        }
     }
 
     public enum Space
