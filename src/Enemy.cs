@@ -34,8 +34,8 @@ public class Enemy : MonoBehaviour {
 			// Destroy takes effect at the end of the frame, so the transform is still readable for
 			// the spawns below.
 			Destroy (gameObject);
-			GameObject explosion = Instantiate (explodParticles, transform.position,transform.rotation) as GameObject;
-			GameObject destoryedBody = Instantiate (destroyedBody, transform.position,transform.rotation) as GameObject;
+			GameObject explosion = Instantiate (explodParticles, transform.position,transform.rotation);
+			GameObject destoryedBody = Instantiate (destroyedBody, transform.position,transform.rotation);
 			Destroy (destoryedBody.gameObject, 10);
 			Destroy (explosion.gameObject, 5);
 			mission.MissionDone ();

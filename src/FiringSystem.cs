@@ -15,11 +15,10 @@ public class FiringSystem : MonoBehaviour {
 
 	void Firing(){
 		audioSource.PlayOneShot (fireSound);
-		GameObject bullet=Instantiate(bulletPref,bulletPosition.transform.position,bulletPosition.transform.rotation) as GameObject;
+		GameObject bullet=Instantiate(bulletPref,bulletPosition.transform.position,bulletPosition.transform.rotation);
 		Rigidbody rb=bullet.GetComponent<Rigidbody>();
 		// The force follows this object's up axis, not the spawn point's rotation.
-		Vector3 forcetoAdd=4000*transform.up;
-		rb.AddForce (forcetoAdd);
+		rb.AddForce (4000*transform.up);
 		Destroy (bullet, 3);
 	}
 }

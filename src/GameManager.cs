@@ -77,7 +77,7 @@ public class GameManager : MonoBehaviour
         
         // AudioListener.pause is global, so it is cleared for the new level.
         AudioListener.pause = false;
-        audioSource = GameObject.Find("Canvas").GetComponent<AudioSource>() as AudioSource;
+        audioSource = GameObject.Find("Canvas").GetComponent<AudioSource>();
         dailGamePlay.SetActive(true);
         blankScreen.SetActive(true);
         StartCoroutine(WaitToHideBlankScreen());
@@ -136,10 +136,9 @@ public class GameManager : MonoBehaviour
             mainButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(-235, -254f);
             replayButton.GetComponent<RectTransform>().anchoredPosition = new Vector2(235, -254f);
         }
-        int currentLevel = Preferences.Instance.Level;
         // The unlock advances only when the highest unlocked level is finished, so replaying older
         // levels changes nothing. The unlock never goes past 10 here.
-        if (Preferences.Instance.UnlockLevel == currentLevel && Preferences.Instance.Level < 10) 
+        if (Preferences.Instance.UnlockLevel == Preferences.Instance.Level && Preferences.Instance.Level < 10) 
         {
             Preferences.Instance.UnlockLevel++;
         }

@@ -72,14 +72,12 @@ public class Player : MonoBehaviour {
 	{
 		playerHealth -= damage;
 		playerSlider.value = playerHealth;
-		float percentCal = (float)playerHealth / (float)totalHealth;
-		percentHealth = percentCal * 100;
+		percentHealth = (float)playerHealth / totalHealth * 100;
 		if (playerHealth <= 0)
 		{
-			GameObject[] enemies;
 			// Every object tagged Enemy must carry both RCC_CarControllerV3 and Enemy, or this
 			// loop throws.
-			enemies = GameObject.FindGameObjectsWithTag("Enemy");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 			foreach  (GameObject enemy in enemies)
 			{
 				enemy.gameObject.GetComponent<RCC_CarControllerV3>().enabled = false;
@@ -88,8 +86,8 @@ public class Player : MonoBehaviour {
 			playerHealth = 0;
 			percentHealth = 0;
             audioSource.PlayOneShot(explosionSound);//for Exlode 
-            GameObject g_ = Instantiate(explodParticles, transform.position, transform.rotation)as GameObject; 
-            GameObject g = Instantiate (destroyedBody, transform.position, transform.rotation)as GameObject;
+            GameObject g_ = Instantiate(explodParticles, transform.position, transform.rotation); 
+            Instantiate (destroyedBody, transform.position, transform.rotation);
 			GM.GameOver();
             // The explosion effect is removed after seven seconds; the destroyed body stays.
             Destroy(g_.gameObject, 7f);

@@ -23,9 +23,9 @@ namespace UnityEngine
         }
 
         /// <summary>A copy at the root named original + "(Clone)", with a member-wise copy of each component.</summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = (GameObject)original;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.SetActive(source.activeSelf);
             foreach (Component component in source.components)
@@ -33,7 +33,7 @@ namespace UnityEngine
                     copy.Attach(component.Copy());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
+            return copy as T;
         }
 
         public static T FindObjectOfType<T>() where T : Object
