@@ -59,7 +59,7 @@ public class LevelSelection : MonoBehaviour
         audioSource.PlayOneShot(buttonSound);
 	}
 
-	public void  MoveButtonRigh(int BtnN0)
+	public void  MoveButtonRigh(int BtnNo)
 	{
 	}
 

@@ -86,11 +86,11 @@ public class Player : MonoBehaviour {
 			playerHealth = 0;
 			percentHealth = 0;
             audioSource.PlayOneShot(explosionSound);//for Exlode 
-            GameObject g_ = Instantiate(explodParticles, transform.position, transform.rotation); 
+            GameObject explosion = Instantiate(explodParticles, transform.position, transform.rotation);
             Instantiate (destroyedBody, transform.position, transform.rotation);
 			GM.GameOver();
             // The explosion effect is removed after seven seconds; the destroyed body stays.
-            Destroy(g_.gameObject, 7f);
+            Destroy(explosion.gameObject, 7f);
 			Destroy (gameObject);
 		}
 

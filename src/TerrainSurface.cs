@@ -37,43 +37,43 @@ public class TerrainSurface : MonoBehaviour {
         float[,,] alphaMatrix = terrainData.GetAlphamaps(mapX, mapZ, 1, 1); // Sample the alphamaps at this location (1 x 1 area)
 
         // A new array is made for the alpha matrix.
-        float[] newGetMatrix = new float[alphaMatrix.GetUpperBound(2) + 1];
+        float[] textureMix = new float[alphaMatrix.GetUpperBound(2) + 1];
 
         // Loop through the texture layers of the sampled alpha matrix.
-        for (int i = 0; i < newGetMatrix.Length; i++) {
+        for (int i = 0; i < textureMix.Length; i++) {
             // Copy the layer weight to the new array.
-        newGetMatrix[i] = alphaMatrix[0, 0, i];
+        textureMix[i] = alphaMatrix[0, 0, i];
         }
 
-        // The modified matrixes are returned.
-        return newGetMatrix;
+        // The mix is returned.
+        return textureMix;
     }
 
     // The main texture method are called here.
     public static int GetMainTexture(Vector3 worldPos) {
         // Get the alpha matrix to find the field with the highest value.
-        float[] newMatrix = GetTextureMix(worldPos);
+        float[] textureMix = GetTextureMix(worldPos);
 
         // Without a mix, layer 0 is returned, so it cannot be told apart from a real first layer.
-        if (newMatrix == null) {
+        if (textureMix == null) {
             return 0;
         }
         
-        // Set variables for a field for the c-value and a field for the highest numerical value.
-        float C = 0f;
+        // Set variables for the highest weight and the index that holds it.
+        float highestWeight = 0f;
         // Only a strictly greater weight replaces the pick, so ties keep the lower index and
         // all-zero weights return 0.
         int highestNum = 0;
 
-        // For loop that loops through the new matrixes with the range 0 to the length of the current coordinates.
-        for(int i = 0; i < newMatrix.Length; i++) {
+        // Loop through the layer weights of the mix.
+        for(int i = 0; i < textureMix.Length; i++) {
 
-            // Check that the new matrix is higher than the current c-value.
-            if (newMatrix[i] > C) {
+            // Check that this weight is higher than the highest weight so far.
+            if (textureMix[i] > highestWeight) {
                 // Set the highest numeral to the current index.
                 highestNum = i;
-                // Modify c-value to the current new matrix with the highest number.
-                C = newMatrix[i];
+                // Keep this weight as the highest weight.
+                highestWeight = textureMix[i];
             }
         }
 
